@@ -31,7 +31,6 @@ namespace RacingGameKit.Tests
             DamagePaint = new Material(Shader.Find("SimBrain/Car Paint/Decal and Damage"));
             Paint = new Material(Shader.Find("SimBrain/Car Paint/Decal"));
             Glass = new Material(Shader.Find("Glass"));
-            Glass.SetColor("_Color", new Color(0, 0, 0));
             Body.AddComponent<MeshRenderer>().materials = new[] { DamagePaint, Paint, Glass };
             Root = Car.transform;
         }
@@ -46,7 +45,7 @@ namespace RacingGameKit.Tests
                 Assert.Equal(new Color(0, 0, 1), Mtl.GetColor("_ReflectColor"));
                 Assert.Equal(0.5f, Mtl.GetFloat("_Shininess"));
             }
-            Assert.Equal(new Color(0, 0, 0), Glass.GetColor("_Color"));
+            Assert.Equal(default, Glass.GetColor("_Color"));
             Assert.Throws<InvalidOperationException>(() => RGKGameUtils.ChangeCarColor(Root, 7, 9));
             Assert.Throws<InvalidOperationException>(() => RGKGameUtils.ChangeCarColor(Root, 8, 1));
         }
