@@ -83,7 +83,7 @@ namespace RacingGameKit
 
         public static void ChangeCarDamageFromID(Transform root, int CarID, out float Damage)
         {
-            var FCar = RGKGameData.PlayerProgress.PlayerPurchasedCars.Where((PlayerPurchasedCarData) => PlayerPurchasedCarData.CarID == CarID);
+            var FCar = RGKGameData.PlayerProgress.PlayerPurchasedCars.Where((PurchasedCar) => PurchasedCar.CarID == CarID);
             // Throws if the player owns no car with this CarID.
             var SelectedCar = FCar.First();
             ChangeCarDamage(root, SelectedCar.CarDamage);
@@ -137,10 +137,10 @@ namespace RacingGameKit
             // Any failure, including an unknown car or level, returns null instead of throwing.
             try
             {
-                var FCar = RGKGameData.Cars.Where((CarData) => CarData.ID == CarID);
+                var FCar = RGKGameData.Cars.Where((Car) => Car.ID == CarID);
                 CarData SelectedCar = FCar.First();
-                var Fcu = SelectedCar.CarUpgrades.Where((CarUpgradeData) => CarUpgradeData.Level == CarLevel);
-                CarUpgradeData CarUpgradeData = Fcu.First();
+                var FCarUpgrade = SelectedCar.CarUpgrades.Where((CarUpgrade) => CarUpgrade.Level == CarLevel);
+                CarUpgradeData CarUpgradeData = FCarUpgrade.First();
                 return CarUpgradeData;
             }
             catch
