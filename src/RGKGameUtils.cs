@@ -112,13 +112,12 @@ namespace RacingGameKit
 
         public static Color ConvertColor(string ColorData)
         {
-            string[] Color = ColorData.Split(',');
+            string[] ColorParts = ColorData.Split(',');
             // Only the first three parts are read, each 0–255 scaled to 0–1, and alpha is always
             // 1. "74.97,74.97,74.97,255" gives about 0.294 per channel; the 255 is ignored.
             // InvariantCulture keeps "74.97" parsing the same in every locale. Fewer than three
             // parts throws.
-            UnityEngine.Color CarColor = new UnityEngine.Color(float.Parse(Color[0], CultureInfo.InvariantCulture) / 255, float.Parse(Color[1], CultureInfo.InvariantCulture) / 255, float.Parse(Color[2], CultureInfo.InvariantCulture) / 255);
-            return CarColor; 
+            return new Color(float.Parse(ColorParts[0], CultureInfo.InvariantCulture) / 255, float.Parse(ColorParts[1], CultureInfo.InvariantCulture) / 255, float.Parse(ColorParts[2], CultureInfo.InvariantCulture) / 255);
         }
 
         public static Color ConvertFomHex(string HexValue)
@@ -128,8 +127,7 @@ namespace RacingGameKit
             var R = byte.Parse(HexValue.Substring(0, 2), NumberStyles.HexNumber);
             var G = byte.Parse(HexValue.Substring(2, 2), NumberStyles.HexNumber);
             var B = byte.Parse(HexValue.Substring(4, 2), NumberStyles.HexNumber);
-            Color32 CarColor = new Color32(R, G, B, 0xff);
-            return CarColor;
+            return new Color32(R, G, B, 0xff);
         }
 
         public static CarUpgradeData GetVehicleUpgradeData(int CarID, int CarLevel)
@@ -140,8 +138,7 @@ namespace RacingGameKit
                 var FCar = RGKGameData.Cars.Where((Car) => Car.ID == CarID);
                 CarData SelectedCar = FCar.First();
                 var FCarUpgrade = SelectedCar.CarUpgrades.Where((CarUpgrade) => CarUpgrade.Level == CarLevel);
-                CarUpgradeData CarUpgradeData = FCarUpgrade.First();
-                return CarUpgradeData;
+                return FCarUpgrade.First();
             }
             catch
             {
